@@ -50,22 +50,15 @@ namespace ObriTra.Tests
                 host.WaitFor(name, value);
         }
 
-        [Fact]
-        public void CameraSelectThenStatusShowsTheSelectedCamera()
+        [Theory]
+        [InlineData("CAMERASELECT", 3, "CAMERASELECTFB")]
+        [InlineData("AUDIOMODE", 2, "AUDIOMODEFB")]
+        public void CameraSelectAndAudioModeThenStatusShowTheNewSetting(string input, ushort value, string feedback)
         {
             var host = ModuleHost.Enabled("REST API", address, Token);
-            host.Set("CAMERASELECT", 3);
+            host.Set(input, value);
             host.Pulse("GETSTATUS");
-            host.WaitFor("CAMERASELECTFB", "3");
-        }
-
-        [Fact]
-        public void AudioModeThenStatusShowsTheSwitchingMode()
-        {
-            var host = ModuleHost.Enabled("REST API", address, Token);
-            host.Set("AUDIOMODE", 2);
-            host.Pulse("GETSTATUS");
-            host.WaitFor("AUDIOMODEFB", "2");
+            host.WaitFor(feedback, value.ToString());
         }
 
         [Fact]
