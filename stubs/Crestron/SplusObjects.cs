@@ -305,7 +305,10 @@ namespace Crestron.Logos.SplusObjects
                     {
                         int index = 0;
                         foreach (var element in array)
-                            if (index++ > 0 && element is SplusSignal elementSignal) Add($"{name}[{index - 1}]", elementSignal);
+                        {
+                            if (element is SplusSignal elementSignal) Add($"{name}[{index}]", elementSignal);
+                            index++;
+                        }
                     }
                 }
                 return signals;
