@@ -29,7 +29,11 @@ return 0;
 
 public class Ip2UsbDevice
 {
-    const string Version = "1.4.7";
+    const int Major = 1, Minor = 4, Build = 7, Temperature = 42;
+    const string Mac = "00:1A:2B:3C:4D:5E", SerialNumber = "SYR-000123", FriendlyName = "IP2USB";
+    static readonly string Version = $"{Major}.{Minor}.{Build}";
+    const string Ip = "127.0.0.1", Subnet = "255.0.0.0", Gateway = "127.0.0.1";
+    const int AllowStandbyMode = 1, EnableAecInterface = 0, EnableCdcNcm = 1, EnableUacIn = 1, EnableUacOut = 0;
     static readonly string[] HdmiResolutions =
     {
         "1920x1080p60Hz", "1920x1080p50Hz", "1280x720p60Hz", "1280x720p50Hz", "3840x2160p24Hz",
@@ -130,9 +134,9 @@ public class Ip2UsbDevice
     }
 
     string StatusJson(string result) =>
-        "{\"general\":{\"major\":1,\"minor\":4,\"hwMajor\":2,\"hwMinor\":0,\"mac\":\"00:1A:2B:3C:4D:5E\",\"serial\":\"SYR-000123\"," +
-        "\"dhcp\":0,\"ip\":\"127.0.0.1\",\"subnet\":\"255.0.0.0\",\"gateway\":\"127.0.0.1\",\"temperature\":42,\"friendlyName\":\"IP2USB\",\"build\":7}," +
-        "\"configuration\":{\"allowStandbyMode\":1,\"enableAecInterface\":0,\"enableCdcNcm\":1,\"enableUacIn\":1,\"enableUacOut\":0," +
+        $"{{\"general\":{{\"major\":{Major},\"minor\":{Minor},\"hwMajor\":2,\"hwMinor\":0,\"mac\":\"{Mac}\",\"serial\":\"{SerialNumber}\"," +
+        $"\"dhcp\":0,\"ip\":\"{Ip}\",\"subnet\":\"{Subnet}\",\"gateway\":\"{Gateway}\",\"temperature\":{Temperature},\"friendlyName\":\"{FriendlyName}\",\"build\":{Build}}}," +
+        $"\"configuration\":{{\"allowStandbyMode\":{AllowStandbyMode},\"enableAecInterface\":{EnableAecInterface},\"enableCdcNcm\":{EnableCdcNcm},\"enableUacIn\":{EnableUacIn},\"enableUacOut\":{EnableUacOut}," +
         $"\"ndiServerAddress\":\"\",\"uartBaudRate\":115200,\"accessTokenEn\":1,\"httpEn\":0,\"audioSwitchingMode\":{audioSwitchingMode},\"statusCacheEn\":1}}," +
         $"\"video\":{{\"cameras\":[{string.Join(",", cameras.Select(id => $"{{\"sourceId\":{id},\"name\":\"Camera {id}\"}}"))}]," +
         $"\"hdmi\":{{\"resolution\":{hdmiResolution}}},\"selectedSourceId\":{selectedSourceId}," +
@@ -154,9 +158,10 @@ public class Ip2UsbDevice
     }
 
     string StatusLines() =>
-        $"MAJOR=1\nMINOR=4\nBUILD=7\nMAC=00:1A:2B:3C:4D:5E\nSERIALNUMBER=SYR-000123\nIP=127.0.0.1\nNETMASK=255.0.0.0\n" +
-        $"GATEWAY=127.0.0.1\nFRIENDLYNAME=IP2USB\nTEMPERATURE=42\nALLOWSTANDBYMODE=1\nENABLEAECINTERFACE=0\nENABLECDCNCM=1\n" +
-        $"ENABLEUACIN=1\nENABLEUACOUT=0\nSELECTEDSOURCEID={selectedSourceId}\nUSBOUTPUT=1920x1080p30 MJPEG\n" +
+        $"MAJOR={Major}\nMINOR={Minor}\nBUILD={Build}\nMAC={Mac}\nSERIALNUMBER={SerialNumber}\nIP={Ip}\nNETMASK={Subnet}\n" +
+        $"GATEWAY={Gateway}\nFRIENDLYNAME={FriendlyName}\nTEMPERATURE={Temperature}\nALLOWSTANDBYMODE={AllowStandbyMode}\n" +
+        $"ENABLEAECINTERFACE={EnableAecInterface}\nENABLECDCNCM={EnableCdcNcm}\nENABLEUACIN={EnableUacIn}\nENABLEUACOUT={EnableUacOut}\n" +
+        $"SELECTEDSOURCEID={selectedSourceId}\nUSBOUTPUT=1920x1080p30 MJPEG\n" +
         $"HDMIOUTPUT={HdmiResolutions[hdmiResolution]}\nAUDIOSWITCHMODE={audioSwitchingMode}\n" +
         string.Concat(cameras.Select(id => $"index={id},name=Camera {id}\n"));
 
