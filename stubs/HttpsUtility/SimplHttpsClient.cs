@@ -16,9 +16,9 @@ namespace HttpsUtility.Symbols
 
         public SimplHttpsClientResponseDelegate SimplHttpsClientResponse { get; set; }
 
-        // headers: "Name: value", several separated by "|". The answer comes later, through
-        // SimplHttpsClientResponse; when none comes, the error goes to the console.
-        public void SendGet(string url, string headers) => _ = Get(url, headers);
+        // headers: "Name: value", several separated by "|". The answer comes later, on another thread,
+        // through SimplHttpsClientResponse; when none comes, the error goes to the console.
+        public void SendGet(string url, string headers) => _ = Task.Run(() => Get(url, headers));
 
         async Task Get(string url, string headers)
         {
