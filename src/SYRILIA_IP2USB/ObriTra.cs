@@ -1100,6 +1100,12 @@ namespace UserModule_OBRITRA
                         
                         } 
                     
+                    else 
+                        { 
+                        __context__.SourceCodeLine = 693;
+                        IREADY = (ushort) ( 1 ) ; 
+                        } 
+                    
                     } 
                 
                 } 

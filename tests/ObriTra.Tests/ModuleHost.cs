@@ -52,6 +52,9 @@ namespace ObriTra.Tests
 
         public void Receive(string text) => ((BufferInput)module.Signal("RXIN$")).Append(text);
 
+        // The HTTPS library's answer to the module's GET, as the device would give it.
+        public void Answer(ushort code, string body) => module.SIMPLHTTPSCLIENTRESPONSEHANDLER(code, "", body, body.Length);
+
         // The next command on TXOUT$, null when none comes within the time.
         public string Sent(double seconds = 5) => sent.TryTake(out var command, TimeSpan.FromSeconds(seconds)) ? command : null;
 

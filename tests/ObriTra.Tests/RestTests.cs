@@ -81,6 +81,21 @@ namespace ObriTra.Tests
         }
 
         [Fact]
+        public void AnAnswerWithoutAResultFreesTheModuleForTheNextCommand()
+        {
+            // A device that takes each GET and never answers: the test gives the reboot's answer.
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            var host = ModuleHost.Enabled("REST API", $"127.0.0.1:{((IPEndPoint)silent.LocalEndpoint).Port}", Token);
+            host.Pulse("REBOOT");
+            Assert.True(silent.AcceptTcpClientAsync().Wait(5000));
+            host.Answer(200, "{}");
+            host.Pulse("GETVERSION");
+            Assert.True(silent.AcceptTcpClientAsync().Wait(5000));
+            silent.Stop();
+        }
+
+        [Fact]
         public void AFailedAnswerFreesTheModuleForTheQueuedCommands()
         {
             var host = ModuleHost.Enabled("REST API", address, Token);
