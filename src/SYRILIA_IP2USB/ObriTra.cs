@@ -1931,7 +1931,7 @@ namespace UserModule_OBRITRA
         STEMPCOMMAND  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 255, this );
         MCOMMAND  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 255, this );
         STEMPSEND  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 255, this );
-        SFIRMVERSION  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 5, this );
+        SFIRMVERSION  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 10, this );
         SMAC  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 17, this );
         SIP  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 15, this );
         SFIRMMEM  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 10, this );

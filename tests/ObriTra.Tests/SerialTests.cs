@@ -44,6 +44,16 @@ namespace ObriTra.Tests
         }
 
         [Fact]
+        public void GetStatusShowsAFirmwareVersionOfTwoDigitParts()
+        {
+            var host = ModuleHost.Enabled();
+            host.Pulse("GETSTATUS");
+            Assert.Equal("STATUS\r\n", host.Sent());
+            host.Receive("MAJOR=12\nMINOR=10\nBUILD=123\nACK\n");
+            host.WaitFor("FIRMWAREVERSION", "12.10.123");
+        }
+
+        [Fact]
         public void CameraSelectSendsTheCameraUnlessItIsAlreadySelected()
         {
             var host = WithStatus();
