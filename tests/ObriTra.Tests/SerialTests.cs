@@ -44,7 +44,7 @@ namespace ObriTra.Tests
         }
 
         [Fact]
-        public void GetStatusShowsAFirmwareVersionOfTwoDigitParts()
+        public void GetStatusShowsAFirmwareVersionLongerThanFiveCharacters()
         {
             var host = ModuleHost.Enabled();
             host.Pulse("GETSTATUS");
