@@ -168,6 +168,8 @@ namespace UserModule_OBRITRA
                 INEXTSTORE = (ushort) ( 1 ) ; 
                 __context__.SourceCodeLine = 208;
                 INEXTSEND = (ushort) ( 1 ) ; 
+                __context__.SourceCodeLine = 209;
+                ISTATUSREQUEST = (ushort) ( 0 ) ; 
                 
                 
             }

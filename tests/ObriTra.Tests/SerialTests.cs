@@ -147,6 +147,21 @@ namespace ObriTra.Tests
         }
 
         [Fact]
+        public void AStatusWithoutReplyLeavesTheNextCommandsAckToThatCommand()
+        {
+            var host = WithStatus();
+            host.Pulse("GETSTATUS");
+            Assert.Equal("STATUS\r\n", host.Sent());
+            host.WaitFor("DEVICECONNECTEDFB", "0", 12);
+            host.Set("CAMERASELECT", 3);
+            Assert.Equal("CAMERASELECT 3\r\n", host.Sent());
+            host.Receive("ACK\n");
+            host.Pulse("GETVERSION");
+            Assert.Equal("VERSION\r\n", host.Sent()); // sent once the ACK is handled
+            Assert.Equal("1", host.Output("CONFIGUREDCAMERAIDFB[1]"));
+        }
+
+        [Fact]
         public void NothingIsSentWhileTheModuleIsDisabled()
         {
             var host = new ModuleHost("Serial");
