@@ -118,7 +118,7 @@ namespace UserModule_OBRITRA
         private CrestronString SMAJOR;
         private CrestronString SMINOR;
         private CrestronString SBUILD;
-        private CrestronString SSERIALLMEM;
+        private CrestronString SSERIALNUMBERMEM;
         private CrestronString SFRIENDLYNAMEMEM;
         private CrestronString SUSBRESOLUTIONMEM;
         private CrestronString SHDMIRESOLUTIONMEM;
@@ -1006,12 +1006,12 @@ namespace UserModule_OBRITRA
                             } 
                         
                         __context__.SourceCodeLine = 633;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SSERIALLMEM != GENERALINFO [ 6 ]))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SSERIALNUMBERMEM != GENERALINFO [ 6 ]))  ) ) 
                             { 
                             __context__.SourceCodeLine = 635;
-                            SSERIALLMEM  .UpdateValue ( GENERALINFO [ 6 ]  ) ; 
+                            SSERIALNUMBERMEM  .UpdateValue ( GENERALINFO [ 6 ]  ) ; 
                             __context__.SourceCodeLine = 636;
-                            SERIALNUMBERFB  .UpdateValue ( SSERIALLMEM  ) ; 
+                            SERIALNUMBERFB  .UpdateValue ( SSERIALNUMBERMEM  ) ; 
                             } 
                         
                         __context__.SourceCodeLine = 639;
@@ -1348,12 +1348,12 @@ namespace UserModule_OBRITRA
                     if ( Functions.TestForTrue  ( ( Functions.Find( "SERIALNUMBER" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 821;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SSERIALLMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SSERIALNUMBERMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )))  ) ) 
                             { 
                             __context__.SourceCodeLine = 823;
-                            SSERIALLMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
+                            SSERIALNUMBERMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
                             __context__.SourceCodeLine = 824;
-                            SERIALNUMBERFB  .UpdateValue ( SSERIALLMEM  ) ; 
+                            SERIALNUMBERFB  .UpdateValue ( SSERIALNUMBERMEM  ) ; 
                             } 
                         
                         } 
@@ -1942,7 +1942,7 @@ namespace UserModule_OBRITRA
         SMAJOR  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 2, this );
         SMINOR  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 2, this );
         SBUILD  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 3, this );
-        SSERIALLMEM  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 25, this );
+        SSERIALNUMBERMEM  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 25, this );
         SFRIENDLYNAMEMEM  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 27, this );
         SUSBRESOLUTIONMEM  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 25, this );
         SHDMIRESOLUTIONMEM  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 25, this );
