@@ -413,7 +413,7 @@ namespace UserModule_OBRITRA
         ushort LENGTHVALUE = 0;
         ushort LABELCOMMAPOS = 0;
         ushort LABELENDPOS = 0;
-        ushort LABELACCOLADEPOS = 0;
+        ushort LABELBRACEPOS = 0;
         ushort OCCURRENCE = 0;
         
         CrestronString RETURNSTRING;
@@ -436,7 +436,7 @@ namespace UserModule_OBRITRA
         __context__.SourceCodeLine = 339;
         LABELENDPOS = (ushort) ( Functions.Find( "\n" , JSON , STARTVALUE ) ) ; 
         __context__.SourceCodeLine = 340;
-        LABELACCOLADEPOS = (ushort) ( Functions.Find( "}" , JSON , STARTVALUE ) ) ; 
+        LABELBRACEPOS = (ushort) ( Functions.Find( "}" , JSON , STARTVALUE ) ) ; 
         __context__.SourceCodeLine = 342;
         OCCURRENCE = (ushort) ( 0 ) ; 
         __context__.SourceCodeLine = 343;
@@ -454,10 +454,10 @@ namespace UserModule_OBRITRA
             }
         
         __context__.SourceCodeLine = 347;
-        if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (LABELACCOLADEPOS > 0))  ) &&Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (OCCURRENCE == 0))  ) ||Functions.TestForTrue  ( ( Functions.BoolToInt (LABELACCOLADEPOS < OCCURRENCE))  ) ))  ) ))  ) ) 
+        if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (LABELBRACEPOS > 0))  ) &&Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (OCCURRENCE == 0))  ) ||Functions.TestForTrue  ( ( Functions.BoolToInt (LABELBRACEPOS < OCCURRENCE))  ) ))  ) ))  ) ) 
             {
             __context__.SourceCodeLine = 348;
-            OCCURRENCE = (ushort) ( LABELACCOLADEPOS ) ; 
+            OCCURRENCE = (ushort) ( LABELBRACEPOS ) ; 
             }
         
         __context__.SourceCodeLine = 350;
