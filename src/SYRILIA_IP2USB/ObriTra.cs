@@ -490,8 +490,8 @@ namespace UserModule_OBRITRA
     
     private ushort JSONPARSE ( SplusExecutionContext __context__, CrestronString JSONDATA )
     {
-        short CPC1 = 0;
-        short CPC2 = 0;
+        short INDEX = 0;
+        short SEARCHPOS = 0;
         short CHARSNUM = 0;
         
         CrestronString EXTRACTDATA;
@@ -581,20 +581,20 @@ namespace UserModule_OBRITRA
         __context__.SourceCodeLine = 414;
         ushort __FN_FOREND_VAL__1 = (ushort) ( Functions.GetNumArrayRows( GENERALTOKEN ) ); 
         ushort __FN_FORSTEP_VAL__1 = (ushort)1; 
-        for ( CPC1  = 1; (int) __FN_FORSTEP_VAL__1 < 0 ? CPC1  >= __FN_FOREND_VAL__1 : CPC1  <= __FN_FOREND_VAL__1; CPC1  += (short) __FN_FORSTEP_VAL__1) 
+        for ( INDEX  = 1; (int) __FN_FORSTEP_VAL__1 < 0 ? INDEX  >= __FN_FOREND_VAL__1 : INDEX  <= __FN_FOREND_VAL__1; INDEX  += (short) __FN_FORSTEP_VAL__1) 
             { 
             __context__.SourceCodeLine = 416;
             if ( Functions.TestForTrue  ( ( DEBUGENABLE  .Value)  )  ) 
                 {
                 __context__.SourceCodeLine = 416;
-                Trace( "searching GeneralToken[{0:d}] = {1} from data", (short)CPC1, GENERALTOKEN[ CPC1 ]) ; 
+                Trace( "searching GeneralToken[{0:d}] = {1} from data", (short)INDEX, GENERALTOKEN[ INDEX ]) ; 
                 }
             
             __context__.SourceCodeLine = 417;
-            if ( Functions.TestForTrue  ( ( Functions.Find( GENERALTOKEN[ CPC1 ] , JSONDATA ))  ) ) 
+            if ( Functions.TestForTrue  ( ( Functions.Find( GENERALTOKEN[ INDEX ] , JSONDATA ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 419;
-                POS1 = (ushort) ( (Functions.Find( GENERALTOKEN[ CPC1 ] , JSONDATA ) + Functions.Length( GENERALTOKEN[ CPC1 ] )) + 2 ) ; 
+                POS1 = (ushort) ( (Functions.Find( GENERALTOKEN[ INDEX ] , JSONDATA ) + Functions.Length( GENERALTOKEN[ INDEX ] )) + 2 ) ; 
                 __context__.SourceCodeLine = 420;
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "," , JSONDATA , POS1 ) < Functions.Find( "}" , JSONDATA , POS1 )))  ) ) 
                     { 
@@ -618,12 +618,12 @@ namespace UserModule_OBRITRA
                     } 
                 
                 __context__.SourceCodeLine = 430;
-                GENERALINFO [ CPC1 ]  .UpdateValue ( EXTRACTDATA  ) ; 
+                GENERALINFO [ INDEX ]  .UpdateValue ( EXTRACTDATA  ) ; 
                 __context__.SourceCodeLine = 431;
                 if ( Functions.TestForTrue  ( ( DEBUGENABLE  .Value)  )  ) 
                     {
                     __context__.SourceCodeLine = 431;
-                    Trace( "GeneralInfo[{0:d}] = {1}", (short)CPC1, GENERALINFO[ CPC1 ]) ; 
+                    Trace( "GeneralInfo[{0:d}] = {1}", (short)INDEX, GENERALINFO[ INDEX ]) ; 
                     }
                 
                 } 
@@ -631,7 +631,7 @@ namespace UserModule_OBRITRA
             else 
                 { 
                 __context__.SourceCodeLine = 433;
-                GENERALINFO [ CPC1 ]  .UpdateValue ( ""  ) ; 
+                GENERALINFO [ INDEX ]  .UpdateValue ( ""  ) ; 
                 } 
             
             __context__.SourceCodeLine = 414;
@@ -640,20 +640,20 @@ namespace UserModule_OBRITRA
         __context__.SourceCodeLine = 437;
         ushort __FN_FOREND_VAL__2 = (ushort) ( Functions.GetNumArrayRows( CONFIGURATIONTOKEN ) ); 
         ushort __FN_FORSTEP_VAL__2 = (ushort)1; 
-        for ( CPC1  = 1; (int) __FN_FORSTEP_VAL__2 < 0 ? CPC1  >= __FN_FOREND_VAL__2 : CPC1  <= __FN_FOREND_VAL__2; CPC1  += (short) __FN_FORSTEP_VAL__2) 
+        for ( INDEX  = 1; (int) __FN_FORSTEP_VAL__2 < 0 ? INDEX  >= __FN_FOREND_VAL__2 : INDEX  <= __FN_FOREND_VAL__2; INDEX  += (short) __FN_FORSTEP_VAL__2) 
             { 
             __context__.SourceCodeLine = 439;
             if ( Functions.TestForTrue  ( ( DEBUGENABLE  .Value)  )  ) 
                 {
                 __context__.SourceCodeLine = 439;
-                Trace( "searching ConfigurationToken[{0:d}] = {1} from data", (short)CPC1, CONFIGURATIONTOKEN[ CPC1 ]) ; 
+                Trace( "searching ConfigurationToken[{0:d}] = {1} from data", (short)INDEX, CONFIGURATIONTOKEN[ INDEX ]) ; 
                 }
             
             __context__.SourceCodeLine = 440;
-            if ( Functions.TestForTrue  ( ( Functions.Find( CONFIGURATIONTOKEN[ CPC1 ] , JSONDATA ))  ) ) 
+            if ( Functions.TestForTrue  ( ( Functions.Find( CONFIGURATIONTOKEN[ INDEX ] , JSONDATA ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 442;
-                POS1 = (ushort) ( (Functions.Find( CONFIGURATIONTOKEN[ CPC1 ] , JSONDATA ) + Functions.Length( CONFIGURATIONTOKEN[ CPC1 ] )) + 2 ) ; 
+                POS1 = (ushort) ( (Functions.Find( CONFIGURATIONTOKEN[ INDEX ] , JSONDATA ) + Functions.Length( CONFIGURATIONTOKEN[ INDEX ] )) + 2 ) ; 
                 __context__.SourceCodeLine = 443;
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "," , JSONDATA , POS1 ) < Functions.Find( "}" , JSONDATA , POS1 )))  ) ) 
                     { 
@@ -677,12 +677,12 @@ namespace UserModule_OBRITRA
                     } 
                 
                 __context__.SourceCodeLine = 453;
-                CONFIGURATIONINFO [ CPC1 ]  .UpdateValue ( EXTRACTDATA  ) ; 
+                CONFIGURATIONINFO [ INDEX ]  .UpdateValue ( EXTRACTDATA  ) ; 
                 __context__.SourceCodeLine = 454;
                 if ( Functions.TestForTrue  ( ( DEBUGENABLE  .Value)  )  ) 
                     {
                     __context__.SourceCodeLine = 454;
-                    Trace( "ConfigurationInfo[{0:d}] = {1}", (short)CPC1, CONFIGURATIONINFO[ CPC1 ]) ; 
+                    Trace( "ConfigurationInfo[{0:d}] = {1}", (short)INDEX, CONFIGURATIONINFO[ INDEX ]) ; 
                     }
                 
                 } 
@@ -690,38 +690,38 @@ namespace UserModule_OBRITRA
             else 
                 { 
                 __context__.SourceCodeLine = 456;
-                CONFIGURATIONINFO [ CPC1 ]  .UpdateValue ( ""  ) ; 
+                CONFIGURATIONINFO [ INDEX ]  .UpdateValue ( ""  ) ; 
                 } 
             
             __context__.SourceCodeLine = 437;
             } 
         
         __context__.SourceCodeLine = 460;
-        CPC2 = (short) ( Functions.Find( VIDEOTOKEN[ 1 ] , JSONDATA ) ) ; 
+        SEARCHPOS = (short) ( Functions.Find( VIDEOTOKEN[ 1 ] , JSONDATA ) ) ; 
         __context__.SourceCodeLine = 462;
-        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (CPC2 > 0))  ) ) 
+        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SEARCHPOS > 0))  ) ) 
             { 
             __context__.SourceCodeLine = 464;
             ushort __FN_FOREND_VAL__3 = (ushort) ( 10 ); 
             ushort __FN_FORSTEP_VAL__3 = (ushort)1; 
-            for ( CPC1  = 1; (int) __FN_FORSTEP_VAL__3 < 0 ? CPC1  >= __FN_FOREND_VAL__3 : CPC1  <= __FN_FOREND_VAL__3; CPC1  += (short) __FN_FORSTEP_VAL__3) 
+            for ( INDEX  = 1; (int) __FN_FORSTEP_VAL__3 < 0 ? INDEX  >= __FN_FOREND_VAL__3 : INDEX  <= __FN_FOREND_VAL__3; INDEX  += (short) __FN_FORSTEP_VAL__3) 
                 { 
                 __context__.SourceCodeLine = 466;
-                if ( Functions.TestForTrue  ( ( Functions.Find( "sourceId" , JSONDATA , CPC2 ))  ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.Find( "sourceId" , JSONDATA , SEARCHPOS ))  ) ) 
                     { 
                     __context__.SourceCodeLine = 468;
-                    CAMERASPOS = (ushort) ( Functions.Atoi( GETJSONVALUE( __context__ , JSONDATA ,  "sourceId",(ushort)( CPC2 ) ) ) ) ; 
+                    CAMERASPOS = (ushort) ( Functions.Atoi( GETJSONVALUE( __context__ , JSONDATA ,  "sourceId",(ushort)( SEARCHPOS ) ) ) ) ; 
                     __context__.SourceCodeLine = 469;
                     CAMERAID [ CAMERASPOS ] = (ushort) ( 1 ) ; 
                     __context__.SourceCodeLine = 470;
                     if ( Functions.TestForTrue  ( ( DEBUGENABLE  .Value)  )  ) 
                         {
                         __context__.SourceCodeLine = 470;
-                        Trace( "Camera ID {0:d} available", (short)CPC1) ; 
+                        Trace( "Camera ID {0:d} available", (short)INDEX) ; 
                         }
                     
                     __context__.SourceCodeLine = 471;
-                    CPC2 = (short) ( (Functions.Find( "sourceId" , JSONDATA , CPC2 ) + Functions.Length( "sourceId" )) ) ; 
+                    SEARCHPOS = (short) ( (Functions.Find( "sourceId" , JSONDATA , SEARCHPOS ) + Functions.Length( "sourceId" )) ) ; 
                     } 
                 
                 __context__.SourceCodeLine = 464;
@@ -730,12 +730,12 @@ namespace UserModule_OBRITRA
             } 
         
         __context__.SourceCodeLine = 476;
-        CPC2 = (short) ( Functions.Find( VIDEOTOKEN[ 2 ] , JSONDATA ) ) ; 
+        SEARCHPOS = (short) ( Functions.Find( VIDEOTOKEN[ 2 ] , JSONDATA ) ) ; 
         __context__.SourceCodeLine = 477;
-        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (CPC2 > 0))  ) ) 
+        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SEARCHPOS > 0))  ) ) 
             { 
             __context__.SourceCodeLine = 480;
-            HDMIPOS = (ushort) ( Functions.Atoi( GETJSONVALUE( __context__ , JSONDATA ,  "resolution",(ushort)( CPC2 ) ) ) ) ; 
+            HDMIPOS = (ushort) ( Functions.Atoi( GETJSONVALUE( __context__ , JSONDATA ,  "resolution",(ushort)( SEARCHPOS ) ) ) ) ; 
             __context__.SourceCodeLine = 481;
             if ( Functions.TestForTrue  ( ( DEBUGENABLE  .Value)  )  ) 
                 {
