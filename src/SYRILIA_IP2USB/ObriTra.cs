@@ -500,7 +500,7 @@ namespace UserModule_OBRITRA
         CrestronString FRAMERATE;
         CrestronString FORMAT;
         ushort CAMERASPOS = 0;
-        ushort HDMIPOS = 0;
+        ushort HDMIRESOLUTION = 0;
         ushort SELECTEDSOURCEIDPOS = 0;
         ushort USBPOS = 0;
         ushort POS1 = 0;
@@ -735,16 +735,16 @@ namespace UserModule_OBRITRA
         if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SEARCHPOS > 0))  ) ) 
             { 
             __context__.SourceCodeLine = 480;
-            HDMIPOS = (ushort) ( Functions.Atoi( GETJSONVALUE( __context__ , JSONDATA ,  "resolution",(ushort)( SEARCHPOS ) ) ) ) ; 
+            HDMIRESOLUTION = (ushort) ( Functions.Atoi( GETJSONVALUE( __context__ , JSONDATA ,  "resolution",(ushort)( SEARCHPOS ) ) ) ) ; 
             __context__.SourceCodeLine = 481;
             if ( Functions.TestForTrue  ( ( DEBUGENABLE  .Value)  )  ) 
                 {
                 __context__.SourceCodeLine = 481;
-                Trace( "HDMI resolution {0:d}", (short)HDMIPOS) ; 
+                Trace( "HDMI resolution {0:d}", (short)HDMIRESOLUTION) ; 
                 }
             
             __context__.SourceCodeLine = 482;
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIPOS == 0))  ) ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIRESOLUTION == 0))  ) ) 
                 { 
                 __context__.SourceCodeLine = 486;
                 VIDEOINFO [ 2 ]  .UpdateValue ( "1920x1080p60Hz"  ) ; 
@@ -753,7 +753,7 @@ namespace UserModule_OBRITRA
             else 
                 {
                 __context__.SourceCodeLine = 487;
-                if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIPOS == 1))  ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIRESOLUTION == 1))  ) ) 
                     { 
                     __context__.SourceCodeLine = 490;
                     VIDEOINFO [ 2 ]  .UpdateValue ( "1920x1080p50Hz"  ) ; 
@@ -762,7 +762,7 @@ namespace UserModule_OBRITRA
                 else 
                     {
                     __context__.SourceCodeLine = 491;
-                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIPOS == 2))  ) ) 
+                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIRESOLUTION == 2))  ) ) 
                         { 
                         __context__.SourceCodeLine = 494;
                         VIDEOINFO [ 2 ]  .UpdateValue ( "1280x720p60Hz"  ) ; 
@@ -771,7 +771,7 @@ namespace UserModule_OBRITRA
                     else 
                         {
                         __context__.SourceCodeLine = 495;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIPOS == 3))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIRESOLUTION == 3))  ) ) 
                             { 
                             __context__.SourceCodeLine = 498;
                             VIDEOINFO [ 2 ]  .UpdateValue ( "1280x720p50Hz"  ) ; 
@@ -780,7 +780,7 @@ namespace UserModule_OBRITRA
                         else 
                             {
                             __context__.SourceCodeLine = 499;
-                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIPOS == 4))  ) ) 
+                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIRESOLUTION == 4))  ) ) 
                                 { 
                                 __context__.SourceCodeLine = 502;
                                 VIDEOINFO [ 2 ]  .UpdateValue ( "3840x2160p24Hz"  ) ; 
@@ -789,7 +789,7 @@ namespace UserModule_OBRITRA
                             else 
                                 {
                                 __context__.SourceCodeLine = 503;
-                                if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIPOS == 5))  ) ) 
+                                if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIRESOLUTION == 5))  ) ) 
                                     { 
                                     __context__.SourceCodeLine = 506;
                                     VIDEOINFO [ 2 ]  .UpdateValue ( "3840x2160p25Hz"  ) ; 
@@ -798,7 +798,7 @@ namespace UserModule_OBRITRA
                                 else 
                                     {
                                     __context__.SourceCodeLine = 507;
-                                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIPOS == 6))  ) ) 
+                                    if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIRESOLUTION == 6))  ) ) 
                                         { 
                                         __context__.SourceCodeLine = 510;
                                         VIDEOINFO [ 2 ]  .UpdateValue ( "3840x2160p30Hz"  ) ; 
@@ -807,7 +807,7 @@ namespace UserModule_OBRITRA
                                     else 
                                         {
                                         __context__.SourceCodeLine = 511;
-                                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIPOS == 7))  ) ) 
+                                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIRESOLUTION == 7))  ) ) 
                                             { 
                                             __context__.SourceCodeLine = 514;
                                             VIDEOINFO [ 2 ]  .UpdateValue ( "3840x2160p50Hz"  ) ; 
@@ -816,7 +816,7 @@ namespace UserModule_OBRITRA
                                         else 
                                             {
                                             __context__.SourceCodeLine = 515;
-                                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIPOS == 8))  ) ) 
+                                            if ( Functions.TestForTrue  ( ( Functions.BoolToInt (HDMIRESOLUTION == 8))  ) ) 
                                                 { 
                                                 __context__.SourceCodeLine = 518;
                                                 VIDEOINFO [ 2 ]  .UpdateValue ( "3840x2160p60Hz"  ) ; 
