@@ -499,7 +499,7 @@ namespace UserModule_OBRITRA
         CrestronString HEIGHT;
         CrestronString FRAMERATE;
         CrestronString FORMAT;
-        ushort CAMERASPOS = 0;
+        ushort SOURCEID = 0;
         ushort HDMIRESOLUTION = 0;
         ushort SELECTEDSOURCEIDPOS = 0;
         ushort USBPOS = 0;
@@ -710,9 +710,9 @@ namespace UserModule_OBRITRA
                 if ( Functions.TestForTrue  ( ( Functions.Find( "sourceId" , JSONDATA , SEARCHPOS ))  ) ) 
                     { 
                     __context__.SourceCodeLine = 468;
-                    CAMERASPOS = (ushort) ( Functions.Atoi( GETJSONVALUE( __context__ , JSONDATA ,  "sourceId",(ushort)( SEARCHPOS ) ) ) ) ; 
+                    SOURCEID = (ushort) ( Functions.Atoi( GETJSONVALUE( __context__ , JSONDATA ,  "sourceId",(ushort)( SEARCHPOS ) ) ) ) ; 
                     __context__.SourceCodeLine = 469;
-                    CAMERAID [ CAMERASPOS ] = (ushort) ( 1 ) ; 
+                    CAMERAID [ SOURCEID ] = (ushort) ( 1 ) ; 
                     __context__.SourceCodeLine = 470;
                     if ( Functions.TestForTrue  ( ( DEBUGENABLE  .Value)  )  ) 
                         {
@@ -1192,7 +1192,7 @@ namespace UserModule_OBRITRA
     
     private void STATUSPARSER ( SplusExecutionContext __context__, CrestronString S )
     {
-        ushort STATUSPOS = 0;
+        ushort SOURCEID = 0;
         
         
         __context__.SourceCodeLine = 739;
@@ -1525,9 +1525,9 @@ namespace UserModule_OBRITRA
                         __context__.SourceCodeLine = 921;
                         END = (ushort) ( (Functions.Find( "," , S , START ) - START) ) ; 
                         __context__.SourceCodeLine = 922;
-                        STATUSPOS = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) ) ) ) ; 
+                        SOURCEID = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) ) ) ) ; 
                         __context__.SourceCodeLine = 923;
-                        CAMERAID [ STATUSPOS ] = (ushort) ( 1 ) ; 
+                        CAMERAID [ SOURCEID ] = (ushort) ( 1 ) ; 
                         } 
                     
                     } 
