@@ -414,7 +414,7 @@ namespace UserModule_OBRITRA
         ushort LABELCOMMAPOS = 0;
         ushort LABELENDPOS = 0;
         ushort LABELBRACEPOS = 0;
-        ushort OCCURRENCE = 0;
+        ushort ENDVALUE = 0;
         
         CrestronString RETURNSTRING;
         RETURNSTRING  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 255, this );
@@ -438,33 +438,33 @@ namespace UserModule_OBRITRA
         __context__.SourceCodeLine = 340;
         LABELBRACEPOS = (ushort) ( Functions.Find( "}" , JSON , STARTVALUE ) ) ; 
         __context__.SourceCodeLine = 342;
-        OCCURRENCE = (ushort) ( 0 ) ; 
+        ENDVALUE = (ushort) ( 0 ) ; 
         __context__.SourceCodeLine = 343;
         if ( Functions.TestForTrue  ( ( Functions.BoolToInt (LABELCOMMAPOS > 0))  ) ) 
             {
             __context__.SourceCodeLine = 344;
-            OCCURRENCE = (ushort) ( LABELCOMMAPOS ) ; 
+            ENDVALUE = (ushort) ( LABELCOMMAPOS ) ; 
             }
         
         __context__.SourceCodeLine = 345;
-        if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (LABELENDPOS > 0))  ) &&Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (OCCURRENCE == 0))  ) ||Functions.TestForTrue  ( ( Functions.BoolToInt (LABELENDPOS < OCCURRENCE))  ) ))  ) ))  ) ) 
+        if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (LABELENDPOS > 0))  ) &&Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (ENDVALUE == 0))  ) ||Functions.TestForTrue  ( ( Functions.BoolToInt (LABELENDPOS < ENDVALUE))  ) ))  ) ))  ) ) 
             {
             __context__.SourceCodeLine = 346;
-            OCCURRENCE = (ushort) ( LABELENDPOS ) ; 
+            ENDVALUE = (ushort) ( LABELENDPOS ) ; 
             }
         
         __context__.SourceCodeLine = 347;
-        if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (LABELBRACEPOS > 0))  ) &&Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (OCCURRENCE == 0))  ) ||Functions.TestForTrue  ( ( Functions.BoolToInt (LABELBRACEPOS < OCCURRENCE))  ) ))  ) ))  ) ) 
+        if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (LABELBRACEPOS > 0))  ) &&Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue  ( ( Functions.BoolToInt (ENDVALUE == 0))  ) ||Functions.TestForTrue  ( ( Functions.BoolToInt (LABELBRACEPOS < ENDVALUE))  ) ))  ) ))  ) ) 
             {
             __context__.SourceCodeLine = 348;
-            OCCURRENCE = (ushort) ( LABELBRACEPOS ) ; 
+            ENDVALUE = (ushort) ( LABELBRACEPOS ) ; 
             }
         
         __context__.SourceCodeLine = 350;
-        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (OCCURRENCE > 0))  ) ) 
+        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ENDVALUE > 0))  ) ) 
             {
             __context__.SourceCodeLine = 351;
-            LENGTHVALUE = (ushort) ( (OCCURRENCE - STARTVALUE) ) ; 
+            LENGTHVALUE = (ushort) ( (ENDVALUE - STARTVALUE) ) ; 
             }
         
         else 
