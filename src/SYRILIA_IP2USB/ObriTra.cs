@@ -503,7 +503,7 @@ namespace UserModule_OBRITRA
         ushort HDMIRESOLUTION = 0;
         ushort SELECTEDSOURCEIDPOS = 0;
         ushort USBPOS = 0;
-        ushort POS1 = 0;
+        ushort STARTVALUE = 0;
         
         EXTRACTDATA  = new CrestronString( CrestronStringEncoding.eEncodingASCII, 255, this );
         
@@ -594,22 +594,22 @@ namespace UserModule_OBRITRA
             if ( Functions.TestForTrue  ( ( Functions.Find( GENERALTOKEN[ INDEX ] , JSONDATA ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 419;
-                POS1 = (ushort) ( (Functions.Find( GENERALTOKEN[ INDEX ] , JSONDATA ) + Functions.Length( GENERALTOKEN[ INDEX ] )) + 2 ) ; 
+                STARTVALUE = (ushort) ( (Functions.Find( GENERALTOKEN[ INDEX ] , JSONDATA ) + Functions.Length( GENERALTOKEN[ INDEX ] )) + 2 ) ; 
                 __context__.SourceCodeLine = 420;
-                if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "," , JSONDATA , POS1 ) < Functions.Find( "}" , JSONDATA , POS1 )))  ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "," , JSONDATA , STARTVALUE ) < Functions.Find( "}" , JSONDATA , STARTVALUE )))  ) ) 
                     { 
                     __context__.SourceCodeLine = 421;
-                    CHARSNUM = (short) ( (Functions.Find( "," , JSONDATA , POS1 ) - POS1) ) ; 
+                    CHARSNUM = (short) ( (Functions.Find( "," , JSONDATA , STARTVALUE ) - STARTVALUE) ) ; 
                     } 
                 
                 else 
                     { 
                     __context__.SourceCodeLine = 423;
-                    CHARSNUM = (short) ( (Functions.Find( "}" , JSONDATA , POS1 ) - POS1) ) ; 
+                    CHARSNUM = (short) ( (Functions.Find( "}" , JSONDATA , STARTVALUE ) - STARTVALUE) ) ; 
                     } 
                 
                 __context__.SourceCodeLine = 425;
-                EXTRACTDATA  .UpdateValue ( Functions.Mid( JSONDATA ,  (int) ( POS1 ) ,  (int) ( CHARSNUM ) )  ) ; 
+                EXTRACTDATA  .UpdateValue ( Functions.Mid( JSONDATA ,  (int) ( STARTVALUE ) ,  (int) ( CHARSNUM ) )  ) ; 
                 __context__.SourceCodeLine = 426;
                 if ( Functions.TestForTrue  ( ( Functions.Find("\"" ,EXTRACTDATA ))  ) ) 
                     { 
@@ -653,22 +653,22 @@ namespace UserModule_OBRITRA
             if ( Functions.TestForTrue  ( ( Functions.Find( CONFIGURATIONTOKEN[ INDEX ] , JSONDATA ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 442;
-                POS1 = (ushort) ( (Functions.Find( CONFIGURATIONTOKEN[ INDEX ] , JSONDATA ) + Functions.Length( CONFIGURATIONTOKEN[ INDEX ] )) + 2 ) ; 
+                STARTVALUE = (ushort) ( (Functions.Find( CONFIGURATIONTOKEN[ INDEX ] , JSONDATA ) + Functions.Length( CONFIGURATIONTOKEN[ INDEX ] )) + 2 ) ; 
                 __context__.SourceCodeLine = 443;
-                if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "," , JSONDATA , POS1 ) < Functions.Find( "}" , JSONDATA , POS1 )))  ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "," , JSONDATA , STARTVALUE ) < Functions.Find( "}" , JSONDATA , STARTVALUE )))  ) ) 
                     { 
                     __context__.SourceCodeLine = 444;
-                    CHARSNUM = (short) ( (Functions.Find( "," , JSONDATA , POS1 ) - POS1) ) ; 
+                    CHARSNUM = (short) ( (Functions.Find( "," , JSONDATA , STARTVALUE ) - STARTVALUE) ) ; 
                     } 
                 
                 else 
                     { 
                     __context__.SourceCodeLine = 446;
-                    CHARSNUM = (short) ( (Functions.Find( "}" , JSONDATA , POS1 ) - POS1) ) ; 
+                    CHARSNUM = (short) ( (Functions.Find( "}" , JSONDATA , STARTVALUE ) - STARTVALUE) ) ; 
                     } 
                 
                 __context__.SourceCodeLine = 448;
-                EXTRACTDATA  .UpdateValue ( Functions.Mid( JSONDATA ,  (int) ( POS1 ) ,  (int) ( CHARSNUM ) )  ) ; 
+                EXTRACTDATA  .UpdateValue ( Functions.Mid( JSONDATA ,  (int) ( STARTVALUE ) ,  (int) ( CHARSNUM ) )  ) ; 
                 __context__.SourceCodeLine = 449;
                 if ( Functions.TestForTrue  ( ( Functions.Find("\"" ,EXTRACTDATA ))  ) ) 
                     { 
