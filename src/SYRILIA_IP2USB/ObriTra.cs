@@ -94,7 +94,7 @@ namespace UserModule_OBRITRA
         private StringParameter APITOKEN;
         private ushort I = 0;
         private ushort START = 0;
-        private ushort END = 0;
+        private ushort LENGTHVALUE = 0;
         private ushort ISTATUSREQUEST = 0;
         private ushort IREADY = 0;
         private ushort INEXTSEND = 0;
@@ -1308,36 +1308,36 @@ namespace UserModule_OBRITRA
                     __context__.SourceCodeLine = 800;
                     START = (ushort) ( (Functions.Find( "=" , S ) + 1) ) ; 
                     __context__.SourceCodeLine = 801;
-                    END = (ushort) ( (Functions.Length( S ) - START) ) ; 
+                    LENGTHVALUE = (ushort) ( (Functions.Length( S ) - START) ) ; 
                     __context__.SourceCodeLine = 805;
                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "MAJOR", S) == 1))  ) ) 
                         {
                         __context__.SourceCodeLine = 806;
-                        SMAJOR  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
+                        SMAJOR  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )  ) ; 
                         }
                     
                     __context__.SourceCodeLine = 807;
                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "MINOR", S) == 1))  ) ) 
                         {
                         __context__.SourceCodeLine = 808;
-                        SMINOR  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
+                        SMINOR  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )  ) ; 
                         }
                     
                     __context__.SourceCodeLine = 809;
                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "BUILD", S) == 1))  ) ) 
                         {
                         __context__.SourceCodeLine = 810;
-                        SBUILD  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
+                        SBUILD  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )  ) ; 
                         }
                     
                     __context__.SourceCodeLine = 811;
                     if ( Functions.TestForTrue  ( ( Functions.Find( "MAC" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 813;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SMAC != Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SMAC != Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )))  ) ) 
                             { 
                             __context__.SourceCodeLine = 815;
-                            SMAC  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
+                            SMAC  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )  ) ; 
                             __context__.SourceCodeLine = 816;
                             MACADDRESS  .UpdateValue ( SMAC  ) ; 
                             } 
@@ -1348,10 +1348,10 @@ namespace UserModule_OBRITRA
                     if ( Functions.TestForTrue  ( ( Functions.Find( "SERIALNUMBER" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 821;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SSERIALNUMBERMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SSERIALNUMBERMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )))  ) ) 
                             { 
                             __context__.SourceCodeLine = 823;
-                            SSERIALNUMBERMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
+                            SSERIALNUMBERMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )  ) ; 
                             __context__.SourceCodeLine = 824;
                             SERIALNUMBERFB  .UpdateValue ( SSERIALNUMBERMEM  ) ; 
                             } 
@@ -1362,10 +1362,10 @@ namespace UserModule_OBRITRA
                     if ( Functions.TestForTrue  ( ( Functions.BoolToInt (Functions.Find( "IP=" , S ) == 1))  ) ) 
                         { 
                         __context__.SourceCodeLine = 829;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SIP != Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SIP != Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )))  ) ) 
                             { 
                             __context__.SourceCodeLine = 831;
-                            SIP  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
+                            SIP  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )  ) ; 
                             __context__.SourceCodeLine = 832;
                             IPADDRESS  .UpdateValue ( SIP  ) ; 
                             } 
@@ -1376,10 +1376,10 @@ namespace UserModule_OBRITRA
                     if ( Functions.TestForTrue  ( ( Functions.Find( "NETMASK" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 837;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SSUBNETMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SSUBNETMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )))  ) ) 
                             { 
                             __context__.SourceCodeLine = 839;
-                            SSUBNETMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
+                            SSUBNETMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )  ) ; 
                             __context__.SourceCodeLine = 840;
                             IPSUBNETMASK  .UpdateValue ( SSUBNETMEM  ) ; 
                             } 
@@ -1390,10 +1390,10 @@ namespace UserModule_OBRITRA
                     if ( Functions.TestForTrue  ( ( Functions.Find( "GATEWAY" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 845;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SGATEWAYMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SGATEWAYMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )))  ) ) 
                             { 
                             __context__.SourceCodeLine = 847;
-                            SGATEWAYMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
+                            SGATEWAYMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )  ) ; 
                             __context__.SourceCodeLine = 848;
                             IPGATEWAY  .UpdateValue ( SGATEWAYMEM  ) ; 
                             } 
@@ -1404,10 +1404,10 @@ namespace UserModule_OBRITRA
                     if ( Functions.TestForTrue  ( ( Functions.Find( "FRIENDLYNAME" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 853;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SFRIENDLYNAMEMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SFRIENDLYNAMEMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )))  ) ) 
                             { 
                             __context__.SourceCodeLine = 855;
-                            SFRIENDLYNAMEMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
+                            SFRIENDLYNAMEMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )  ) ; 
                             __context__.SourceCodeLine = 856;
                             FRIENDLYNAME  .UpdateValue ( SFRIENDLYNAMEMEM  ) ; 
                             } 
@@ -1418,10 +1418,10 @@ namespace UserModule_OBRITRA
                     if ( Functions.TestForTrue  ( ( Functions.Find( "TEMPERATURE" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 861;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ITEMPERATUREMEM != Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) ) )))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ITEMPERATUREMEM != Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) ) )))  ) ) 
                             { 
                             __context__.SourceCodeLine = 863;
-                            ITEMPERATUREMEM = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) ) ) ) ; 
+                            ITEMPERATUREMEM = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) ) ) ) ; 
                             __context__.SourceCodeLine = 864;
                             DEVICETEMPERATUREFB.Value = (ushort) ( ITEMPERATUREMEM ) ; 
                             } 
@@ -1432,45 +1432,45 @@ namespace UserModule_OBRITRA
                     if ( Functions.TestForTrue  ( ( Functions.Find( "ALLOWSTANDBYMODE" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 869;
-                        ALLOWSTANDBYMODEFB.Value = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) ) ) ) ; 
+                        ALLOWSTANDBYMODEFB.Value = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) ) ) ) ; 
                         } 
                     
                     __context__.SourceCodeLine = 871;
                     if ( Functions.TestForTrue  ( ( Functions.Find( "ENABLEAECINTERFACE" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 873;
-                        ENABLEAECINTERFACEFB.Value = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) ) ) ) ; 
+                        ENABLEAECINTERFACEFB.Value = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) ) ) ) ; 
                         } 
                     
                     __context__.SourceCodeLine = 875;
                     if ( Functions.TestForTrue  ( ( Functions.Find( "ENABLECDCNCM" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 877;
-                        ENABLECDCNCMFB.Value = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) ) ) ) ; 
+                        ENABLECDCNCMFB.Value = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) ) ) ) ; 
                         } 
                     
                     __context__.SourceCodeLine = 879;
                     if ( Functions.TestForTrue  ( ( Functions.Find( "ENABLEUACIN" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 881;
-                        ENABLEUACINFB.Value = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) ) ) ) ; 
+                        ENABLEUACINFB.Value = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) ) ) ) ; 
                         } 
                     
                     __context__.SourceCodeLine = 883;
                     if ( Functions.TestForTrue  ( ( Functions.Find( "ENABLEUACOUT" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 885;
-                        ENABLEUACOUTFB.Value = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) ) ) ) ; 
+                        ENABLEUACOUTFB.Value = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) ) ) ) ; 
                         } 
                     
                     __context__.SourceCodeLine = 887;
                     if ( Functions.TestForTrue  ( ( Functions.Find( "SELECTEDSOURCEID" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 889;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ISELECTEDSOURCEIDMEM != Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) ) )))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (ISELECTEDSOURCEIDMEM != Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) ) )))  ) ) 
                             { 
                             __context__.SourceCodeLine = 891;
-                            ISELECTEDSOURCEIDMEM = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) ) ) ) ; 
+                            ISELECTEDSOURCEIDMEM = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) ) ) ) ; 
                             __context__.SourceCodeLine = 892;
                             CAMERASELECTFB.Value = (ushort) ( ISELECTEDSOURCEIDMEM ) ; 
                             } 
@@ -1481,10 +1481,10 @@ namespace UserModule_OBRITRA
                     if ( Functions.TestForTrue  ( ( Functions.Find( "USBOUTPUT" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 897;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SUSBRESOLUTIONMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SUSBRESOLUTIONMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )))  ) ) 
                             { 
                             __context__.SourceCodeLine = 899;
-                            SUSBRESOLUTIONMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
+                            SUSBRESOLUTIONMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )  ) ; 
                             __context__.SourceCodeLine = 900;
                             USBRESOLUTIONFB  .UpdateValue ( SUSBRESOLUTIONMEM  ) ; 
                             } 
@@ -1495,10 +1495,10 @@ namespace UserModule_OBRITRA
                     if ( Functions.TestForTrue  ( ( Functions.Find( "HDMIOUTPUT" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 905;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SHDMIRESOLUTIONMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SHDMIRESOLUTIONMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )))  ) ) 
                             { 
                             __context__.SourceCodeLine = 907;
-                            SHDMIRESOLUTIONMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
+                            SHDMIRESOLUTIONMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )  ) ; 
                             __context__.SourceCodeLine = 908;
                             HDMIOUTRESOLUTIONFB  .UpdateValue ( SHDMIRESOLUTIONMEM  ) ; 
                             } 
@@ -1509,10 +1509,10 @@ namespace UserModule_OBRITRA
                     if ( Functions.TestForTrue  ( ( Functions.Find( "AUDIOSWITCHMODE" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 913;
-                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SAUDIOSWITCHMODEMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )))  ) ) 
+                        if ( Functions.TestForTrue  ( ( Functions.BoolToInt (SAUDIOSWITCHMODEMEM != Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )))  ) ) 
                             { 
                             __context__.SourceCodeLine = 915;
-                            SAUDIOSWITCHMODEMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) )  ) ; 
+                            SAUDIOSWITCHMODEMEM  .UpdateValue ( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) )  ) ; 
                             __context__.SourceCodeLine = 916;
                             AUDIOMODEFB  .UpdateValue ( SAUDIOSWITCHMODEMEM  ) ; 
                             } 
@@ -1523,9 +1523,9 @@ namespace UserModule_OBRITRA
                     if ( Functions.TestForTrue  ( ( Functions.Find( "index" , S ))  ) ) 
                         { 
                         __context__.SourceCodeLine = 921;
-                        END = (ushort) ( (Functions.Find( "," , S , START ) - START) ) ; 
+                        LENGTHVALUE = (ushort) ( (Functions.Find( "," , S , START ) - START) ) ; 
                         __context__.SourceCodeLine = 922;
-                        SOURCEID = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( END ) ) ) ) ; 
+                        SOURCEID = (ushort) ( Functions.Atoi( Functions.Mid( S ,  (int) ( START ) ,  (int) ( LENGTHVALUE ) ) ) ) ; 
                         __context__.SourceCodeLine = 923;
                         CAMERAID [ SOURCEID ] = (ushort) ( 1 ) ; 
                         } 
