@@ -329,6 +329,13 @@ namespace UserModule_OBRITRA
                             { 
                             __context__.SourceCodeLine = 282;
                             STEMPSEND  .UpdateValue ( _URL + SQUEUE [ INEXTSEND ]  ) ; 
+                            __context__.SourceCodeLine = 283;
+                            if ( Functions.TestForTrue  ( ( DEBUGENABLE  .Value)  )  ) 
+                                {
+                                __context__.SourceCodeLine = 283;
+                                Trace( "Command {0} From memory {1:d}", SQUEUE[ INEXTSEND ] , (short)INEXTSEND) ; 
+                                }
+                            
                             __context__.SourceCodeLine = 284;
                             SQUEUE [ INEXTSEND ]  .UpdateValue ( ""  ) ; 
                             __context__.SourceCodeLine = 285;
@@ -339,13 +346,6 @@ namespace UserModule_OBRITRA
                                 __context__.SourceCodeLine = 287;
                                 INEXTSEND = (ushort) ( 1 ) ; 
                                 } 
-                            
-                            __context__.SourceCodeLine = 290;
-                            if ( Functions.TestForTrue  ( ( DEBUGENABLE  .Value)  )  ) 
-                                {
-                                __context__.SourceCodeLine = 290;
-                                Trace( "Command {0} From memory {1:d}", SQUEUE[ INEXTSEND ] , (short)INEXTSEND) ; 
-                                }
                             
                             __context__.SourceCodeLine = 291;
                             HTTPSOBJ . SendGet( STEMPSEND  .ToString() ,  _HEADERS  .ToString()) ; 

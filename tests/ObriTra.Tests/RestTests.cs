@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -105,6 +106,29 @@ namespace ObriTra.Tests
             host.WaitFor("AUDIOMODEFB", "1");
             Assert.Contains("/api/v1/cameraSelect?id=9 -> 200", DeviceLog());
             Assert.Equal("1", host.Output("CAMERASELECTFB"));
+        }
+
+        [Fact]
+        public void AQueuedCommandIsTracedAsItIsSent()
+        {
+            var trace = new StringWriter();
+            var output = TextWriter.Synchronized(trace);
+            var console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                var host = ModuleHost.Enabled("REST API", address, Token);
+                host.Set("DEBUGENABLE", 1);
+                host.Pulse("GETSTATUS");
+                host.Set("CAMERASELECT", 3);
+                host.Pulse("GETSTATUS");
+                host.WaitFor("CAMERASELECTFB", "3");
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            lock (output) Assert.Contains("Command cameraSelect?id=3 From memory 1", trace.ToString());
         }
     }
 }
